@@ -14,8 +14,7 @@ namespace MinPhase.FileIO
     class CvsExtension
     {
         /// <summary>
-        /// Static state is shared by every import; valid is never reset at the start, so it can
-        /// report a result left over from an earlier file.
+        /// Static state is shared by every import; each import resets it at its start.
         /// </summary>
         private static bool valid = false;
         private static string firstComment = null;
@@ -29,6 +28,7 @@ namespace MinPhase.FileIO
         /// <param name="transferFunction_DD">[OUTPUT] The dictionary</param>
         public static Tuple<bool, string> ImportFromCsv(string fileName, out DoubleDictionary transferFunction_DD)
         {
+            valid = false;
             firstComment = null;
             transferFunction_DD = new DoubleDictionary();
             using (StreamReader reader = File.OpenText(fileName))
@@ -64,6 +64,7 @@ namespace MinPhase.FileIO
                         var phs = (Convert.ToDouble(split[2]) * Math.PI / 180);
 
                         transferFunction_DD.Add(freq, new double[] { mag, phs });
+                        valid = true;
                     }
                 }
                 catch (Exception e)
@@ -72,8 +73,7 @@ namespace MinPhase.FileIO
                     valid = false;
                 }
             }
-            // Status carries the validity flag and comment line; this path never sets valid to
-            // true.
+            // Status carries the validity flag and comment line.
             return Tuple.Create(Status.Item1, Status.Item2);
         }
         public static (bool,string) Status { get { return (valid, firstComment); } }
@@ -86,6 +86,7 @@ namespace MinPhase.FileIO
         /// <param name="transferFunction_DD">[OUTPUT] The dictionary</param>
         public static Tuple<bool,string> Import(string fileName, out DoubleDictionary transferFunction_DD)
         {
+            valid = false;
             firstComment = null;
             transferFunction_DD = new DoubleDictionary();
             using (StreamReader reader = File.OpenText(fileName))

@@ -153,11 +153,11 @@ namespace MinPhase.FileIO
                 }
                 else
                 {
-                    // Reached when x3 equals x2 exactly; it then takes sample i, not i + 1,
-                    // because i has not advanced yet.
+                    // Reached when x3 equals x2 exactly; x2 is sample i + 1, since i has not
+                    // advanced yet.
                     rp[j, 0] = x3;
-                    rp[j, 1] = magData[i];
-                    rp[j, 2] = phaseData[i];
+                    rp[j, 1] = magData[i + 1];
+                    rp[j, 2] = phaseData[i + 1];
                 }
                 ++j;
             }

@@ -16,7 +16,7 @@ namespace MinPhase.Zedgraph
         public static void ContextMenuSaveSPL(ZedGraphControl control, ContextMenuStrip menuStrip, Point mousePt, ZedGraphControl.ContextMenuObjectState objState)
         {
             ToolStripMenuItem item = new ToolStripMenuItem();
-            item.Name = "minimumPhase";
+            item.Name = "minimumPhaseSPL";
             item.Tag = "minimumPhase";
             item.Text = "Save minimum phase response to file";
             item.Click += new System.EventHandler(ZedgraphExport.ToFile);

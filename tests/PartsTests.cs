@@ -1,0 +1,112 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MinPhase.Forms.Help;
+using MinPhase.Transforms;
+using MinPhase.Types;
+using MinPhase.Zedgraph;
+using Xunit;
+using ZedGraph;
+
+namespace MinPhase.Tests
+{
+    /// <summary>
+    /// The public calls that the program's parts offer beside the main window's jobs.
+    /// </summary>
+    public class PartsTests
+    {
+        [Fact]
+        public void PhaseHelpersWrapIntoOneTurn()
+        {
+            Assert.Equal(180, Phase.WrapPhaseDegrees(180));
+            Assert.Equal(-180, Phase.WrapPhaseDegrees(540));
+            Assert.Equal(170, Phase.WrapPhaseDegrees(-190));
+            Assert.Equal(-270, Phase.UnWrapPhaseDegrees(90));
+            Assert.Equal(0, Phase.UnWrapPhaseDegrees(0));
+            Assert.Equal(-Math.PI / 2, Phase.RotatePhase(3 * Math.PI / 2), 12);
+            Assert.Equal(-3 * Math.PI / 4, Phase.InvertPhase(Math.PI / 4), 12);
+            Assert.Equal(3 * Math.PI / 4, Phase.InvertPhase(7 * Math.PI / 4), 12);
+        }
+
+        [Fact]
+        public void DecibelsAndPressureConvertBothWays()
+        {
+            Assert.Equal(1e-6, Transforms.Acoustics.ConvertDBToAbsolute(120), 15);
+            Assert.Equal(120, Transforms.Acoustics.ConvertAbsoluteToDB(1e-6), 9);
+            Assert.Equal(0, Transforms.Acoustics.ConvertDBToAbsolute(-3));
+            Assert.Equal(0, Transforms.Acoustics.ConvertAbsoluteToDB(0));
+            Assert.Equal(1e-6, Acoustics.Acoustic.ConvertDBToAbsolute(120), 15);
+            Assert.Equal(120, Acoustics.Acoustic.ConvertAbsoluteToDB(1e-6), 9);
+            Assert.Equal(0, Acoustics.Acoustic.ConvertDBToAbsolute(0));
+            Assert.Equal(0, Acoustics.Acoustic.ConvertAbsoluteToDB(-1));
+        }
+
+        [Fact]
+        public void ExperimentalHelpers()
+        {
+            Tuple<double[], double[]> extended = Experimental.CalculateExtendedArrays(new double[] { 100, 200, 300 }, new double[] { 0, 10, 30 });
+
+            Assert.Equal(21, extended.Item1.Length);
+            Assert.Equal(new[] { 150.0, 250 }, new[] { extended.Item1[5], extended.Item1[15] });
+            Assert.Equal(new[] { 5.0, 20 }, new[] { extended.Item2[5], extended.Item2[15] });
+            Assert.Equal(1, Experimental.FreqDiff());
+            Assert.Equal(1 / Math.Tanh(0.5), Experimental.WeightingFunction(1, 2 * Math.PI), 12);
+        }
+
+        [Fact]
+        public void ChartHelpersReplaceWrapAndRemoveCurves()
+        {
+            var chart = new ZedGraphControl();
+            InitZedgraphs.SetZedgraphFormat(chart, 1, 100000);
+            var data = new DoubleDictionary { { 0.5, new[] { -1.0, 0 } }, { 100, new[] { -3.0, 3 * Math.PI / 2 } }, { 1000, new[] { 0.0, -Math.PI / 4 } } };
+
+            Curves.AddSPL_DD(chart, new TransferFunction("Woofer", data, Color.Blue, Color.Red));
+            Curves.AddSPL_DD(chart, new TransferFunction("Woofer", data, Color.Blue, Color.Red));
+            Curves.AddMeasuredPhase(chart, new double[] { 0.5, 100 }, new double[] { 10, 20 }, "Measured", "Measured Phase", Color.Green);
+            Zedgraph.Region.Draw(chart, 1, 100, "Below");
+
+            Assert.Equal(new[] { "Woofer Magnitude", "Woofer Phase", "Measured" }, chart.GraphPane.CurveList.Select(c => c.Tag));
+            CurveItem phase = chart.GraphPane.CurveList[1];
+            // 0.5 Hz lies outside the chart's range; 270 degrees wraps to -90.
+            Assert.Equal(new[] { 100.0, 1000 }, Enumerable.Range(0, phase.NPts).Select(k => phase.Points[k].X));
+            Assert.Equal(new[] { -90.0, -45 }, Enumerable.Range(0, phase.NPts).Select(k => Math.Round(phase.Points[k].Y, 9)));
+            Assert.True(phase.IsY2Axis);
+            Assert.Equal(1, chart.GraphPane.CurveList[2].NPts);
+            Assert.IsType<BoxObj>(chart.GraphPane.GraphObjList.Single());
+
+            Remove.RemoveTitle(chart, "Measured Phase");
+            Remove.RemoveTag(chart, "Woofer Magnitude");
+            Assert.Equal(new[] { "Woofer Phase" }, chart.GraphPane.CurveList.Select(c => c.Tag));
+        }
+
+        [Fact]
+        public void InitPrintPrintsTextPageByPage()
+        {
+            var help = new HelpForm();
+            PrintDocument document = null;
+            string text = string.Join("\n", Enumerable.Range(1, 200).Select(i => "Line " + i));
+
+            Dialogs.Run(() => document = help.InitPrint(text), Dialogs.Form("Font", f => Dialogs.ClickButton(f, "Cancel")));
+            // No printer here: the document's pages are drawn onto a bitmap until it has no more.
+            MethodInfo onPrintPage = typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
+            int pages = 0;
+            using (var bitmap = new Bitmap(400, 300))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                PrintPageEventArgs page;
+                do
+                {
+                    page = new PrintPageEventArgs(g, new Rectangle(0, 0, 400, 300), new Rectangle(0, 0, 400, 300), null);
+                    onPrintPage.Invoke(document, new object[] { page });
+                    pages++;
+                }
+                while (page.HasMorePages && pages < 100);
+            }
+
+            Assert.InRange(pages, 2, 99);
+        }
+    }
+}
