@@ -133,7 +133,7 @@ namespace MinPhase.FileIO
                             transferFunction_DD.Add(freq, new double[] { mag, phs });
                         }
                         // Set on the first parsed data line; a file with only comments or rejected
-                        // lines leaves it unchanged.
+                        // lines leaves it false.
                         valid = true;
                     }
                 }
