@@ -178,14 +178,15 @@ namespace MinPhase.Tests
                 pane.AxisChange(g);
                 pane.Draw(g);
                 RectangleF legend = pane.Legend.Rect;
-                for (float x = legend.Left; x < legend.Right && entry.IsEmpty; x += 2)
+                // Whole pixels inside the legend, whatever fonts place its corner between pixels.
+                for (int x = (int)Math.Ceiling(legend.Left); x < legend.Right && entry.IsEmpty; x++)
                 {
-                    for (float y = legend.Top; y < legend.Bottom && entry.IsEmpty; y += 2)
+                    for (int y = (int)Math.Ceiling(legend.Top); y < legend.Bottom && entry.IsEmpty; y++)
                     {
                         int index;
                         if (pane.Legend.FindPoint(new PointF(x, y), pane, pane.CalcScaleFactor(), out index) && index == target)
                         {
-                            entry = new Point((int)x, (int)y);
+                            entry = new Point(x, y);
                         }
                     }
                 }

@@ -75,7 +75,11 @@ namespace MinPhase.Tests
             Assert.Equal(new[] { -90.0, -45 }, Enumerable.Range(0, phase.NPts).Select(k => Math.Round(phase.Points[k].Y, 9)));
             Assert.True(phase.IsY2Axis);
             Assert.Equal(1, chart.GraphPane.CurveList[2].NPts);
-            Assert.IsType<BoxObj>(chart.GraphPane.GraphObjList.Single());
+            BoxObj box = Assert.IsType<BoxObj>(chart.GraphPane.GraphObjList.Single());
+            Assert.Equal(new[] { 1.0, 100 }, new[] { box.Location.X, box.Location.X2 });
+
+            Curves.CurveToFront(chart, "Measured Phase");
+            Assert.Equal("Measured", chart.GraphPane.CurveList[0].Tag);
 
             Remove.RemoveTitle(chart, "Measured Phase");
             Remove.RemoveTag(chart, "Woofer Magnitude");

@@ -319,7 +319,7 @@ namespace MinPhase.Zedgraph
         public static void CurveToFront(ZedGraphControl myZed, string label)
         {
             int ix = myZed.GraphPane.CurveList.IndexOf(label);
-            myZed.GraphPane.CurveList.Move(ix, 0);
+            myZed.GraphPane.CurveList.Move(ix, -ix);
         }
         #endregion
 

@@ -14,7 +14,7 @@ namespace MinPhase.Zedgraph
         {
 
             BoxObj highpassPL = new BoxObj(
-                xMin, 5, xMax, 120, Color.Empty, Color.LightGray);
+                xMin, 5, xMax - xMin, 120, Color.Empty, Color.LightGray);
             highpassPL.Location.CoordinateFrame = CoordType.AxisXY2Scale;
             highpassPL.Location.AlignH = AlignH.Left;
             highpassPL.Location.AlignV = AlignV.Top;
