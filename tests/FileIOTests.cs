@@ -121,9 +121,9 @@ namespace MinPhase.Tests
             Dialogs.Run(() => new Export().Execute(ExportType.GetString(ExportType.Name.WinPCD), driver), save);
 
             string[] lines = File.ReadAllLines(path);
-            Assert.Equal(1000, lines.Length);
+            Assert.Equal(1001, lines.Length);
             Assert.Equal("10.000000 " + (90 - Grid(10) / 1000.0).ToString("F6") + " 45.000000", lines[1]);
-            Assert.StartsWith("39", lines[999]);
+            Assert.StartsWith("40000", lines[1000]);
         }
     }
 }

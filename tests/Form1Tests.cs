@@ -132,9 +132,8 @@ namespace MinPhase.Tests
             string[] lines = File.ReadAllLines(path);
             Assert.Equal("* Frequency    Magnitude    Phase", lines[0]);
             double[][] rows = lines.Skip(1).Select(l => l.Split(' ').Select(double.Parse).ToArray()).ToArray();
-            // 21 log-spaced points from 100 Hz to 10 kHz, a tenth of a decade apart; the last
-            // row, 10 kHz, is not written.
-            Assert.Equal(20, rows.Length);
+            // 21 log-spaced points from 100 Hz to 10 kHz, a tenth of a decade apart.
+            Assert.Equal(21, rows.Length);
             for (int i = 0; i < rows.Length; i++)
             {
                 Assert.Equal(100 * Math.Pow(10, i / 10.0), rows[i][0], 4);

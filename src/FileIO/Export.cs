@@ -260,9 +260,7 @@ namespace MinPhase.FileIO
             // interpolate normalized magnitudes to selected frequency list
             double[,] exportMeasurement = new double[dataCount, 3];
             {
-                // The last row is skipped and stays zero; ToFile also stops one row early, so that
-                // row is never written.
-                for (int x = 0; x < dataCount - 1; ++x)
+                for (int x = 0; x < dataCount; ++x)
                 {
                     // Each export frequency takes the nearest grid sample with no interpolation,
                     // so a coarse working grid repeats values.
@@ -296,7 +294,7 @@ namespace MinPhase.FileIO
                         file.WriteLine("* Frequency    Magnitude    Phase");
                         // Rows = Length / 3 because each row holds three columns; phase is stored
                         // in radians and written in degrees.
-                        for (int i = 0; i < (data.Length / 3) - 1; i++)
+                        for (int i = 0; i < data.Length / 3; i++)
                         {
                             file.WriteLine(data[i, 0].ToString("F6") + " "
                                 + data[i, 1].ToString("F6") + " "
