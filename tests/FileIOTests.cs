@@ -82,6 +82,11 @@ namespace MinPhase.Tests
             Assert.Equal(80 + (FrequencyRange.DynamicFreqs[k] - 900) / 10, result[k, 1], 9);
             Assert.Equal(0, result[Grid(100), 1]);
             Assert.Equal(0, result[Grid(10000), 1]);
+
+            // Measured on the grid itself, every row is copied, the last one too.
+            double[] grid = FrequencyRange.DynamicFreqs;
+            result = Interpolate.Execute(grid, grid.Select(f => 2 * f).ToArray(), grid.Select(f => f / 2).ToArray(), grid);
+            Assert.Equal(new[] { 100000.0, 200000, 50000 }, new[] { result[grid.Length - 1, 0], result[grid.Length - 1, 1], result[grid.Length - 1, 2] });
         }
 
         [Fact]

@@ -54,6 +54,17 @@ namespace MinPhase.Tests
             Assert.Equal(new[] { 5.0, 20 }, new[] { extended.Item2[5], extended.Item2[15] });
             Assert.Equal(1, Experimental.FreqDiff());
             Assert.Equal(1 / Math.Tanh(0.5), Experimental.WeightingFunction(1, 2 * Math.PI), 12);
+
+            // Centre 1 kHz as an angular frequency: 100 to 200 Hz lies below it, 2 to 4 kHz above,
+            // and the flat steps from 200 Hz to 2 kHz and from 4 to 8 kHz add nothing; each weight
+            // is taken at the step's middle frequency in Hz.
+            double[] frequency = { 100, 200, 2000, 4000, 8000 };
+            double[] magnitude = { 0, 6, 6, 0, 0 };
+            double wc = 2 * Math.PI * 1000;
+            double below = 100 / (Math.Pow(10, 0.3) - 1) * Math.Pow(1000 / 150.0, 2) / Math.Tanh(150 / 2000.0);
+            double above = 2000 / (Math.Pow(10, -0.3) - 1) * Math.Pow(1000 / 3000.0, 2) / Math.Tanh(3000 / 2000.0);
+            Assert.Equal(below, Experimental.MinimumPhaseBelowFc(1000, wc, frequency, magnitude), 6);
+            Assert.Equal(above, Experimental.MinimumPhaseAboveFc(1000, wc, frequency, magnitude), 6);
         }
 
         [Fact]
@@ -86,15 +97,9 @@ namespace MinPhase.Tests
             Assert.Equal(new[] { "Woofer Phase" }, chart.GraphPane.CurveList.Select(c => c.Tag));
         }
 
-        [Fact]
-        public void InitPrintPrintsTextPageByPage()
+        /// <summary>No printer here: the document's pages are drawn onto a bitmap until it has no more.</summary>
+        static int Pages(PrintDocument document)
         {
-            var help = new HelpForm();
-            PrintDocument document = null;
-            string text = string.Join("\n", Enumerable.Range(1, 200).Select(i => "Line " + i));
-
-            Dialogs.Run(() => document = help.InitPrint(text), Dialogs.Form("Font", f => Dialogs.ClickButton(f, "Cancel")));
-            // No printer here: the document's pages are drawn onto a bitmap until it has no more.
             MethodInfo onPrintPage = typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
             int pages = 0;
             using (var bitmap = new Bitmap(400, 300))
@@ -109,8 +114,24 @@ namespace MinPhase.Tests
                 }
                 while (page.HasMorePages && pages < 100);
             }
+            return pages;
+        }
 
-            Assert.InRange(pages, 2, 99);
+        [Fact]
+        public void InitPrintPrintsTextPageByPageInChosenFont()
+        {
+            var help = new HelpForm();
+            PrintDocument document = null;
+            string text = string.Join("\n", Enumerable.Range(1, 200).Select(i => "Line " + i));
+
+            Dialogs.Run(() => document = help.InitPrint(text), Dialogs.Form("Font", f => Dialogs.ClickButton(f, "Cancel")));
+            int formFontPages = Pages(document);
+            var fontDialog = (FontDialog)typeof(HelpForm).GetField("fontDialog1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(help);
+            fontDialog.Font = new Font(help.Font.FontFamily, 24);
+            Dialogs.Run(() => document = help.InitPrint(text), Dialogs.Form("Font", f => Dialogs.ClickButton(f, "OK")));
+
+            Assert.InRange(formFontPages, 2, 30);
+            Assert.InRange(Pages(document), 2 * formFontPages, 99);
         }
     }
 }

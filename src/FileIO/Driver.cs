@@ -72,7 +72,7 @@ namespace MinPhase.FileIO
         public void NormalizeToZeroSPL()
         {
             normalizedMagnitudes = new double[interpolatedMagnitudes.Length];
-            maxMagnitude = interpolatedMagnitudes.Max();
+            maxMagnitude = interpolatedMagnitudes.Where(x => x != 0).Max();
             for (int i = 0; i < interpolatedMagnitudes.Length; i++)
             {
                 if (interpolatedMagnitudes[i] != 0)

@@ -281,7 +281,8 @@ namespace MinPhase.FileIO
             {
                 Filter = "Text Files (.FRD)|*.frd|All Files (*.*)|*.*",
                 FilterIndex = 1,
-                CheckPathExists = true
+                CheckPathExists = true,
+                InitialDirectory = defaultDir
             };
 
             DialogResult saveResult = saveDialog.ShowDialog();
@@ -309,6 +310,7 @@ namespace MinPhase.FileIO
                     }
                 }
             }
+            saveDialog.Dispose();
         }
     }
 }

@@ -18,8 +18,6 @@ namespace MinPhase.FileIO
         /// <param name="frequencies"> user defined frequencies to use for the output arrays</param>
         public static double[,] Execute(double[] fileFrequencies, double[] magData, double[] phaseData, double[] frequencies)
         {
-            // Rows past the early-exit point in the equal-grid path stay zero, including the last
-            // row, since the copy loop stops one short of the end.
             double[,] measLine = new double[frequencies.Count(), 3];
             double x1, x2, y1, y2, x3, yr1, yr2, yi1, yi2, yri1, yri2, d;
             double[,] rp = new double[frequencies.Count(), 3];
@@ -44,7 +42,7 @@ namespace MinPhase.FileIO
             // never fail; the copy only runs when both arrays are identical.
             if(fileFrequencies.SequenceEqual(frequencies))
             {
-                for (int x = 0; x < fileFrequencies.Count() - 1; ++x )
+                for (int x = 0; x < fileFrequencies.Count(); ++x )
                 {
                     if (Math.Abs(fileFrequencies[x] - frequencies[x]) > 1)
                     {

@@ -68,23 +68,23 @@ namespace MinPhase.Transforms
 
             for (int k = 0; k < extendedFrequency.Length - 1; k++)
             {
-                // Compares a frequency in Hz with wc directly and skips points within 0.1 percent
-                // of it, avoiding the singular region around the centre frequency.
-                if ((extendedFrequency[k] / wc) <= 0.999)
+                // Compares the angular frequency with wc and skips points within 0.1 percent of
+                // it, avoiding the singular region around the centre frequency.
+                if ((2 * Math.PI * extendedFrequency[k] / wc) <= 0.999)
                 {
                     double deltaFreq = extendedFrequency[k + 1] - extendedFrequency[k];
                     double deltaMagnitude = extendedMagnitude[k + 1] - extendedMagnitude[k];
-                    // A step with no magnitude change gives deltaAmplitude 0, so that term divides
-                    // by zero.
                     double deltaAmplitude = Math.Pow(10, deltaMagnitude / 20) - 1;
+                    // A step with no magnitude change adds no phase; its term would divide by zero.
+                    if (deltaAmplitude == 0) continue;
 
                     double w1 = 2 * Math.PI * extendedFrequency[k];
                     double w2 = 2 * Math.PI * extendedFrequency[k + 1];
                     // This is the middle frequency, to calculate the weighting, to approximate the integral
                     double wMiddle = (w1 + w2) / 2;
 
-                    // The Weighting Function
-                    double Wieght = WeightingFunction(wMiddle, wc);
+                    // The Weighting Function, which takes the frequency in Hz
+                    double Wieght = WeightingFunction(wMiddle / (2 * Math.PI), wc);
 
                     // Eq. (8a) Job Oldham:
                     double deltaPhaseBelowFc = (deltaFreq / deltaAmplitude) * Math.Pow(w / wMiddle, 2) * Wieght;
@@ -107,19 +107,20 @@ namespace MinPhase.Transforms
             for (int k = 0; k < extendedFrequency.Length - 1; k++)
             {
                 // Mirrors the lower bound: points within 0.1 percent above wc are skipped.
-                if ((extendedFrequency[k] / wc) >= 1.001)
+                if ((2 * Math.PI * extendedFrequency[k] / wc) >= 1.001)
                 {
                     double deltaFreq = extendedFrequency[k + 1] - extendedFrequency[k];
                     double deltaMagnitude = extendedMagnitude[k + 1] - extendedMagnitude[k];
                     double deltaAmplitude = Math.Pow(10, deltaMagnitude / 20) - 1;
+                    if (deltaAmplitude == 0) continue;
 
                     double w1 = 2 * Math.PI * extendedFrequency[k];
                     double w2 = 2 * Math.PI * extendedFrequency[k + 1];
                     // This is the middle frequency, to calculate the weighting, to approximate the integral
                     double wMiddle = (w1 + w2) / 2;
 
-                    // The Weighting Function
-                    double Wieght = WeightingFunction(wMiddle, wc);
+                    // The Weighting Function, which takes the frequency in Hz
+                    double Wieght = WeightingFunction(wMiddle / (2 * Math.PI), wc);
 
                     // Eq. (8b) Job Oldham:
                     double deltaPhaseAboveFc = (deltaFreq / deltaAmplitude) * Math.Pow(w / wMiddle, 2) * Wieght;

@@ -227,8 +227,8 @@ namespace MinPhase.Zedgraph
         }
 		public static void AddLineObject(ZedGraphControl myZGC, double xThreshold)
 		{
-			LineObj crossovers = new LineObj(Color.Red, xThreshold, myZGC.GraphPane.YAxis.Scale.Min,
-                                    xThreshold, myZGC.GraphPane.YAxis.Scale.Max);
+			LineObj crossovers = new LineObj(Color.Red, xThreshold, myZGC.GraphPane.Y2Axis.Scale.Min,
+                                    xThreshold, myZGC.GraphPane.Y2Axis.Scale.Max);
             // x is in X-axis units and y in Y2-axis units.
             crossovers.Location.CoordinateFrame = CoordType.AxisXY2Scale;
             crossovers.Location.AlignH = AlignH.Left;

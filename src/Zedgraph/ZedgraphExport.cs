@@ -52,9 +52,10 @@ namespace MinPhase.Zedgraph
             {
                 // Opening the writer creates or truncates the file before any curve data is known
                 // to exist, so a missing curve leaves an empty file.
-                StreamWriter writer = new StreamWriter(saveFileDialog1.FileName);
+                StreamWriter writer = null;
                 try
                 {
+                    writer = new StreamWriter(saveFileDialog1.FileName);
                     List<double> Freq, Mag, Phase;
                     // The form and control names must match the designer Name properties, not
                     // their captions.
@@ -86,6 +87,7 @@ namespace MinPhase.Zedgraph
                     writer?.Close();
                 }
             }
+            saveFileDialog1.Dispose();
         }
         /// <summary>
         /// Collects the points of the curves tagged "&lt;tagPrepend&gt; Magnitude" and

@@ -55,8 +55,8 @@ namespace MinPhase.Forms.Help
         public PrintDocument InitPrint(string TextToPrint)
         {
 
-            // If the dialog is cancelled the font field keeps its earlier value, and printing
-            // still uses the form's Font.
+            // If the dialog is cancelled the font field keeps its earlier value; until a font is
+            // chosen, printing uses the form's Font.
             DialogResult result = fontDialog1.ShowDialog();
             if (result == DialogResult.OK)
             {
@@ -84,9 +84,9 @@ namespace MinPhase.Forms.Help
             StringFormat format = StringFormat.GenericTypographic;
             int charactersOnPage;
             int linesPerPage;
-            e.Graphics.MeasureString(TextToPrint, this.Font, printArea.Size, format,
+            e.Graphics.MeasureString(TextToPrint, font ?? this.Font, printArea.Size, format,
                 out charactersOnPage, out linesPerPage);
-            e.Graphics.DrawString(TextToPrint, this.Font, Brushes.Black, printArea, format);
+            e.Graphics.DrawString(TextToPrint, font ?? this.Font, Brushes.Black, printArea, format);
             // Drops the printed part, so the next PrintPage call starts where this page ended.
             TextToPrint = TextToPrint.Substring(charactersOnPage);
 
