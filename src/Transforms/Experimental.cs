@@ -63,8 +63,7 @@ namespace MinPhase.Transforms
             // Frequency data going in are in Hz. Convert to radians.
 
             double w = 2 * Math.PI * freq;
-            // Despite its name this accumulates phase contributions, not magnitude.
-            double deltaMagnitudeBelowFc = 0;
+            double phaseBelowFc = 0;
 
             for (int k = 0; k < extendedFrequency.Length - 1; k++)
             {
@@ -84,16 +83,16 @@ namespace MinPhase.Transforms
                     double wMiddle = (w1 + w2) / 2;
 
                     // The Weighting Function, which takes the frequency in Hz
-                    double Wieght = WeightingFunction(wMiddle / (2 * Math.PI), wc);
+                    double weight = WeightingFunction(wMiddle / (2 * Math.PI), wc);
 
                     // Eq. (8a) Job Oldham:
-                    double deltaPhaseBelowFc = (deltaFreq / deltaAmplitude) * Math.Pow(w / wMiddle, 2) * Wieght;
+                    double deltaPhaseBelowFc = (deltaFreq / deltaAmplitude) * Math.Pow(w / wMiddle, 2) * weight;
 
-                    deltaMagnitudeBelowFc = deltaMagnitudeBelowFc + deltaPhaseBelowFc;
+                    phaseBelowFc = phaseBelowFc + deltaPhaseBelowFc;
                 }
             }
 
-            return deltaMagnitudeBelowFc;
+            return phaseBelowFc;
         }
 
         public static double MinimumPhaseAboveFc(double freq, double wc, double[] extendedFrequency, double[] extendedMagnitude)
@@ -101,7 +100,7 @@ namespace MinPhase.Transforms
             // Frequency data going in are in Hz. Convert to radians.
 
             double w = 2 * Math.PI * freq;
-            double deltaMagnitudeAboveFc = 0;
+            double phaseAboveFc = 0;
 
 
             for (int k = 0; k < extendedFrequency.Length - 1; k++)
@@ -120,16 +119,16 @@ namespace MinPhase.Transforms
                     double wMiddle = (w1 + w2) / 2;
 
                     // The Weighting Function, which takes the frequency in Hz
-                    double Wieght = WeightingFunction(wMiddle / (2 * Math.PI), wc);
+                    double weight = WeightingFunction(wMiddle / (2 * Math.PI), wc);
 
                     // Eq. (8b) Job Oldham:
-                    double deltaPhaseAboveFc = (deltaFreq / deltaAmplitude) * Math.Pow(w / wMiddle, 2) * Wieght;
+                    double deltaPhaseAboveFc = (deltaFreq / deltaAmplitude) * Math.Pow(w / wMiddle, 2) * weight;
 
-                    deltaMagnitudeAboveFc = deltaMagnitudeAboveFc + deltaPhaseAboveFc;
+                    phaseAboveFc = phaseAboveFc + deltaPhaseAboveFc;
                 }
             }
 
-            return deltaMagnitudeAboveFc;
+            return phaseAboveFc;
         }
 
         public static void Curious()
