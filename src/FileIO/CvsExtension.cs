@@ -152,7 +152,6 @@ namespace MinPhase.FileIO
             input = input.Trim();
 
             string separator;
-            int c = Regex.Matches(input, @"[\s]+").Count;
             bool b;
             // Separators are tried in order and must occur exactly twice, meaning three columns;
             // tabs are already caught by the whitespace test.

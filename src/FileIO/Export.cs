@@ -225,12 +225,11 @@ namespace MinPhase.FileIO
             // display strings must match those attributes.
             Enum type = ExportType.GetEnumFromDescriptionAttribute<Enum>(selection);
             BaseData exportData = new BaseData();
-            var type2 = type;
-            switch (type2)
+            switch (type)
             {
                 // Only ExportType.Name values pass; anything else exits with no export.
-                case ExportType.Name name1:
-                    switch (name1)
+                case ExportType.Name name:
+                    switch (name)
                     {
                         case ExportType.Name.WinPCD:
                             exportData = new WinPCD();

@@ -32,10 +32,10 @@ namespace MinPhase.FileIO
             // Needs at least two measured points; a file with fewer throws
             // IndexOutOfRangeException here.
             x2 = fileFrequencies[i + 1];
-            y1 = Convert.ToDouble(magData[i]);
-            y2 = Convert.ToDouble(magData[i + 1]);
-            yi1 = Convert.ToDouble(phaseData[i]);
-            yi2 = Convert.ToDouble(phaseData[i + 1]);
+            y1 = magData[i];
+            y2 = magData[i + 1];
+            yi1 = phaseData[i];
+            yi2 = phaseData[i + 1];
 
             bool eqfreqs = true;
             // SequenceEqual already demands exact equality, so the 1 Hz tolerance test inside can

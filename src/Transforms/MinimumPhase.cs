@@ -46,7 +46,6 @@ namespace MinPhase.Transforms
         private static double CalculateMinimumPhaseBelowFc(double[] extendedFrequencies, double[] deltaA, int arrayNumber)
         {
             double calculatedDeltaPhase = 0;
-            System.Collections.Generic.List<double> saveData = new System.Collections.Generic.List<double>();
 
             double Fc = extendedFrequencies[arrayNumber];
             double w_Fc = 2 * Math.PI * Fc;
@@ -56,8 +55,6 @@ namespace MinPhase.Transforms
                 double w1 = 2 * Math.PI * extendedFrequencies[i];
 
                 calculatedDeltaPhase = calculatedDeltaPhase + CalculateDelta(deltaA[i], w1, w_Fc);
-
-                saveData.Add(calculatedDeltaPhase);
             }
 
             return calculatedDeltaPhase;
@@ -66,7 +63,6 @@ namespace MinPhase.Transforms
         private static double CalculateMinimumPhaseAboveFc(double[] extendedFrequencies, double[] deltaA, int arrayNumber)
         {
             double calculatedDeltaPhase = 0;
-            System.Collections.Generic.List<double> saveData = new System.Collections.Generic.List<double>();
 
             double Fc = extendedFrequencies[arrayNumber];
             double w_Fc = 2 * Math.PI * Fc;
@@ -77,8 +73,6 @@ namespace MinPhase.Transforms
                     double w2 = 2 * Math.PI * extendedFrequencies[i];
 
                     calculatedDeltaPhase = calculatedDeltaPhase + CalculateDelta(deltaA[i], w_Fc, w2);
-
-                saveData.Add(calculatedDeltaPhase);
             }
 
             return calculatedDeltaPhase;

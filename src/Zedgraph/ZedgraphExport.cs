@@ -24,7 +24,6 @@ namespace MinPhase.Zedgraph
             // ToolStripDropDownItem.
             ToolStripDropDownItem ddItem = sender as ToolStripDropDownItem;
             string name = ddItem.Name;
-            object x = ddItem.Tag;
 
             //Open a SaveFileDialog box to allow the user to enter the filename.
             SaveFileDialog saveFileDialog1 = new SaveFileDialog();
