@@ -146,7 +146,7 @@ namespace MinPhase.Zedgraph
         /// </summary>
         private static void AddPPList(ZedGraphControl zgc, PointPairList ppList, string tag, string title, Color lineColor,
                                         bool isY2Axis = false, DashStyle style = DashStyle.Solid, float lineWidth = 1.6f,
-                                        float font = 9, Color symbolFillColer = new Color(), bool clearGraph = false,
+                                        float font = 9, Color symbolFillColor = new Color(), bool clearGraph = false,
                                         Color lineFill = new Color())
         {
             if (clearGraph)  // appy once. Removes anything
@@ -183,7 +183,7 @@ namespace MinPhase.Zedgraph
             myLine.Line.IsOptimizedDraw = true;
 
             // Set symbol issues
-            myLine.Symbol.Fill = new Fill(symbolFillColer);
+            myLine.Symbol.Fill = new Fill(symbolFillColor);
             myLine.Symbol.Size = 2f;
         }
         /// <summary>

@@ -34,13 +34,13 @@ namespace MinPhase.Forms.Help
             InitToolTip(tip, this.buttonPreview, "This button will open the pdf file in whatever app is set as the default for pdf files.\nThe file can then be printed using the pdf app.");
         }
 
-        private void InitToolTip(ToolTip toolTip, Control zedGraphControl, string text)
+        private void InitToolTip(ToolTip toolTip, Control control, string text)
         {
             toolTip.AutomaticDelay = 1000;
             toolTip.AutoPopDelay = 10000;
             toolTip.InitialDelay = 1000;
             toolTip.ReshowDelay = 2000;
-            toolTip.SetToolTip(zedGraphControl, text);
+            toolTip.SetToolTip(control, text);
             toolTip.ShowAlways = true;
         }
 
