@@ -34,8 +34,8 @@ namespace MinPhase.Forms
         {
             //The string must contain the name of the desired this.Controls.Find(string,bool)
             //Use the Name property (not text) of the object in the Form Designer
-            Control i = form1.Controls.Find(controlName, true).FirstOrDefault();
-            return i;
+            Control control = form1.Controls.Find(controlName, true).FirstOrDefault();
+            return control;
         }
     }         // End Actions
 }

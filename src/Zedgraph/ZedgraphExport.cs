@@ -98,11 +98,11 @@ namespace MinPhase.Zedgraph
             // FindForm returns null when no open form has this name, and FindControl then fails on
             // it.
             Form form1 = Actions.FindForm(formName);
-            Control controlz = Actions.FindControl(form1, zedgraphControlName);
-            ZedGraphControl zedGraph_1 = (ZedGraphControl)controlz;
+            Control control = Actions.FindControl(form1, zedgraphControlName);
+            ZedGraphControl zedGraph = (ZedGraphControl)control;
 
             List<CurveItem> curveitemlist = new List<CurveItem>();
-            foreach (var item in zedGraph_1.GraphPane.CurveList)
+            foreach (var item in zedGraph.GraphPane.CurveList)
             {
                 curveitemlist.Add(item);
             }
